@@ -14,7 +14,10 @@ public class drag : MonoBehaviour {
 	
 	void OnMouseDrag () {		 
 		Debug.Log("DRAG");
-		Vector3 mouse= Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		float distance = 0;
+		new Plane(gameObject.transform.up, gameObject.transform.position).Raycast(ray, out distance);
+		Vector3 mouse= ray.GetPoint(distance);
 		// Keeps the object's current height and takes only x and z from the pointer.
 		mouse.y = gameObject.transform.position.y;
 		gameObject.transform.position = mouse;
