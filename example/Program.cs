@@ -18,17 +18,18 @@ public static class Example {
 		return o;
 	}
 
-	static GameObject Camera() {
+	// Empties the scene and puts the main camera in it.
+	static GameObject NewScene() {
 		Engine.Clear();
 		Screen.width = 1920; Screen.height = 1080;
 		var cam = Obj("Main Camera", 0, 0, 0);
 		cam.tag = "MainCamera";
-		cam.AddComponent<UnityEngine.Camera>();
+		cam.AddComponent<Camera>();
 		return cam;
 	}
 
 	public static void Board() {
-		var intro = Camera().AddComponent<camIniSlerp>();
+		var intro = NewScene().AddComponent<camIniSlerp>();
 		intro.startMarker = Obj("Start", 6, 6, 0).transform;
 		intro.endMarker = Obj("End", 0, 6, -6).transform;
 		intro.target = Obj("Board", 0, 0, 0, new Vector3(10, 0.2f, 7)).transform;
@@ -43,7 +44,7 @@ public static class Example {
 	}
 
 	public static void Table() {
-		var intro = Camera().AddComponent<camIni>();
+		var intro = NewScene().AddComponent<camIni>();
 		intro.startMarker = Obj("Start", 0, 10, -10).transform;
 		intro.endMarker = Obj("End", 0, 6, -7).transform;
 		var table = Obj("Table", 0, 0, 0, new Vector3(8, 0.2f, 5));

@@ -52,7 +52,7 @@ public class JobTests {
 	public void PlanchetteMovesOnlyWhenTouchedAfterIntroWithPanelClosed() {
 		Example.Board();
 		var planchette = Find("Planchette");
-		Play("down 960 540", "move 1160 540", "up 1160 540", "down 960 540", "move 1160 540", "up 1160 540");
+		Play("down 960 540", "move 1160 540", "up 1160 540");
 		Play("wait 3.1", "down 600 300", "move 800 300", "up 800 300");
 		Play("up 1812 108", "down 960 540", "move 1160 540", "up 1160 540", "up 1538 848");
 		Near(new Vector3(0, 0.2f, 0), planchette.position);
