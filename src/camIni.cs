@@ -20,8 +20,8 @@ public class camIni : MonoBehaviour {
 	void Update () {
 		if(animate){
 			float distCovered = (Time.time - startTime) * speed;
-			// Time counts from Start, not from the click. Waiting time is included and Lerp clamps
-			// at 1. For example, a length of 10 at speed 1 is 0.4 after 4 s.
+			// Time counts from the release that started the move. Lerp clamps at 1. For example,
+			// a length of 10 at speed 1 is 0.4 after 4 s.
 			float fracJourney = distCovered / journeyLength;
 			transform.position = Vector3.Lerp(startMarker.position, endMarker.position, fracJourney);
 			transform.LookAt(target);
@@ -31,6 +31,7 @@ public class camIni : MonoBehaviour {
 		if(!animate && !started && Input.GetMouseButtonUp(0)){
 			animate = true;
 			started = true;
+			startTime = Time.time;
 		}
 	}
 }

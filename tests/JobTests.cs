@@ -40,11 +40,11 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void IntroGlideCountsTimeFromStart() {
+	public void IntroGlideCountsTimeFromRelease() {
 		Example.Table();
 		Play("wait 1", "up 0 0", "wait 3");
-		// Length 5 at speed 1: 4 s after Start is 0.8 of the way.
-		Near(new Vector3(0, 6.8f, -7.6f), Find("Main Camera").position);
+		// Length 5 at speed 1: 3 s after the release is 0.6 of the way, whatever the wait before it.
+		Near(new Vector3(0, 7.6f, -8.2f), Find("Main Camera").position);
 		Assert.Contains("5", log.ToString().Split(Environment.NewLine));
 	}
 
@@ -95,7 +95,7 @@ public class JobTests {
 		Example.Table();
 		var candle = Find("Candle");
 		var start = candle.position;
-		Play("wait 5", "down 300 1000", "move 500 900", "up 500 900");
+		Play("wait 5", "down 300 1000", "move 500 900", "up 500 900", "wait 5");
 		Near(start, candle.position);
 		Play("down 1062 640", "move 1262 640", "wait 0.5", "move 1262 740", "up 1262 740", "move 1500 300");
 		Near(start + Under(1262, 740, 0) - Under(1062, 640, 0), candle.position);
