@@ -44,6 +44,10 @@ public class Planchette : MonoBehaviour {
 									try {
 										if (interstitial.IsLoaded()) {
 											interstitial.Show();
+										} else {
+											// A load that failed is asked for again here, as a closed ad is.
+											interstitial.Destroy();
+											RequestInterstitial();
 										}
 									} catch (System.Exception) {
 										Debug.Log("NO ADS");
