@@ -7,10 +7,10 @@ using Xunit;
 // The scene is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job of ../shared/JOBS.md played through the example's scenes, as the start plays it.
-public class JobTests {
+// Each part of the game played through the example's scenes, as the start plays it.
+public class SpiritBoardTests {
 	readonly StringWriter log = new StringWriter();
-	public JobTests() { Console.SetOut(log); }
+	public SpiritBoardTests() { Console.SetOut(log); }
 
 	static void Play(params string[] lines) { foreach (var line in lines) Example.Run(line); }
 	static void Tap(string at, int times) { for (int i = 0; i < times; i++) Play("down " + at, "up " + at); }
