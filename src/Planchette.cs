@@ -21,7 +21,7 @@ public class Planchette : MonoBehaviour {
 	private float distance;
 	private Ray ray;
 	private Vector3 rayPoint;
-	private Ray rayy;
+	private Ray grabRay;
 	private Vector3 diff;
 	
 	void Update () {
@@ -57,9 +57,9 @@ public class Planchette : MonoBehaviour {
 							}
 							
 							if(hit.transform.tag=="planchette"){
-								distance = Vector3.Distance(new Vector3(transform.position.x, transform.position.y, transform.position.z), Camera.main.transform.position);
-								rayy = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-								rayPoint = rayy.GetPoint(distance);
+								distance = Vector3.Distance(transform.position, Camera.main.transform.position);
+								grabRay = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+								rayPoint = grabRay.GetPoint(distance);
 								lastpos = rayPoint;
 								dragging = true;
 							}
@@ -67,7 +67,7 @@ public class Planchette : MonoBehaviour {
 					}
 					
 					if (Input.GetTouch(0).phase.Equals(TouchPhase.Moved) && dragging){
-							distance = Vector3.Distance(new Vector3(transform.position.x, transform.position.y, transform.position.z), Camera.main.transform.position);
+							distance = Vector3.Distance(transform.position, Camera.main.transform.position);
 							ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 							rayPoint = ray.GetPoint(distance);
 							
